@@ -9,8 +9,8 @@ public class HeliTrigger : MonoBehaviour {
 
 		// Only colliders tagged "Ambulance" count.
 		if (col.gameObject.transform.tag == "Ambulance") {
-			// Only levels 0 to 15 are listed here, so in levels 16 to 19 landing never sets
-			// HeliReached.
+			// Every level 0 to 19 is listed, even ones for LevelManager1 and odd ones for
+			// LevelManager2.
 			if (GameController._instance.Levelno == 0 ||
 				GameController._instance.Levelno == 2 ||
 				GameController._instance.Levelno == 4 ||
@@ -18,7 +18,9 @@ public class HeliTrigger : MonoBehaviour {
 				GameController._instance.Levelno == 8 ||
 				GameController._instance.Levelno == 10 ||
 				GameController._instance.Levelno == 12 ||
-				GameController._instance.Levelno == 14 ) {
+				GameController._instance.Levelno == 14 ||
+				GameController._instance.Levelno == 16 ||
+				GameController._instance.Levelno == 18 ) {
 				LevelManager1.inst.HeliReached = true;
 				print ("enter");
 			} else if (GameController._instance.Levelno == 1 ||
@@ -28,7 +30,9 @@ public class HeliTrigger : MonoBehaviour {
 				GameController._instance.Levelno == 9 ||
 				GameController._instance.Levelno == 11 ||
 				GameController._instance.Levelno == 13 ||
-				GameController._instance.Levelno == 15  ) {
+				GameController._instance.Levelno == 15 ||
+				GameController._instance.Levelno == 17 ||
+				GameController._instance.Levelno == 19  ) {
 				LevelManager2.inst.HeliReached = true;
 			}
 		}
@@ -47,7 +51,9 @@ public class HeliTrigger : MonoBehaviour {
 				GameController._instance.Levelno == 8 ||
 				GameController._instance.Levelno == 10 ||
 				GameController._instance.Levelno == 12 ||
-				GameController._instance.Levelno == 14 ) {
+				GameController._instance.Levelno == 14 ||
+				GameController._instance.Levelno == 16 ||
+				GameController._instance.Levelno == 18 ) {
 				LevelManager1.inst.HeliReached = false;
 				print ("enter");
 			} else if (GameController._instance.Levelno == 1 ||
@@ -57,7 +63,9 @@ public class HeliTrigger : MonoBehaviour {
 				GameController._instance.Levelno == 9 ||
 				GameController._instance.Levelno == 11 ||
 				GameController._instance.Levelno == 13 ||
-				GameController._instance.Levelno == 15 ) {
+				GameController._instance.Levelno == 15 ||
+				GameController._instance.Levelno == 17 ||
+				GameController._instance.Levelno == 19 ) {
 				LevelManager2.inst.HeliReached = false;
 			}
 		}

@@ -61,15 +61,14 @@ public class LevelManager1 : MonoBehaviour {
 		GameController._instance.parkingslider.gameObject.SetActive (true);
 		if (HeliReached) {
 			// Adds 0.4 per second of frame time, so about 2.4 seconds of steady hover pass the
-			// 0.95 mark. The Invoke calls below add extra fills on top of this.
+			// 0.95 mark.
 			GameController._instance.parkingslider.fillAmount += Time.deltaTime*0.4f;
-			Invoke ("Helireachedfun", 0.2f);
 		}
 		// A threshold of 0.95 is used instead of 1 so the finish does not depend on reaching an
 		// exact fill.
 		if (GameController._instance.parkingslider.fillAmount > 0.95f) {
-			// Clearing HeliReached stops Update from calling this again, so the finish sequence
-			// runs only once.
+			// Clearing HeliReached stops Update from calling this again, and nothing else calls it,
+			// so the finish sequence runs only once.
 			HeliReached = false;
 			GameController._instance.Arrow.SetActive (false);
 			GameController._instance.parkingslider.gameObject.SetActive (false);

@@ -62,7 +62,6 @@ public class LevelManager2 : MonoBehaviour {
 		if (HeliReached) {
 			// Fills at 0.4 per second of frame time, the same rate as LevelManager1.
 			GameController._instance.parkingslider.fillAmount += Time.deltaTime*0.4f;
-			Invoke ("Helireachedfun", 0.2f);
 		}
 		if (GameController._instance.parkingslider.fillAmount > 0.95f) {
 			HeliReached = false;

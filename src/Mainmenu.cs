@@ -39,8 +39,8 @@ public class Mainmenu : MonoBehaviour {
 		// Vehicleindex is still 0 here, so this keeps vehicle 0 unlocked; the saved choice is read
 		// further down.
 		PlayerPrefs.SetInt ("Vehicleunlocked"+Vehicleindex, 1);
-		// Five levels per page: a saved level of 7 opens page 1. Values above 14 leave the page at
-		// 0.
+		// Five levels per page: a saved level of 7 opens page 1, one of 17 page 3. Values above 19
+		// leave the page at 0.
 		if(PlayerPrefs.GetInt ("Selectedlevel", 0)<=4){
 			Levelindex=0;
 		}
@@ -49,6 +49,10 @@ public class Mainmenu : MonoBehaviour {
 		}
 		else if((PlayerPrefs.GetInt ("Selectedlevel", 0)>9 && PlayerPrefs.GetInt ("Selectedlevel", 0)<=14)){
 			Levelindex=2;
+
+		}
+		else if((PlayerPrefs.GetInt ("Selectedlevel", 0)>14 && PlayerPrefs.GetInt ("Selectedlevel", 0)<=19)){
+			Levelindex=3;
 
 		}
 	     // A level button is usable when its index is at most "Levelunlocked"; child 0 is its lock
@@ -300,20 +304,20 @@ public class Mainmenu : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("Sound", 1) == 1) {
 			Soundobj.Play();
 		}
-		// PackageName is appended right after "?", so it must carry its own query key.
-		Application.OpenURL ("https://play.google.com/store/apps/details?" + PackageName);
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=" + PackageName);
 		
 	}
 	public void Watchvideo(){
 		if (PlayerPrefs.GetInt ("Sound", 1) == 1) {
 			Soundobj.Play();
 		}
+		AdsTest._ShowRewardedVideo ();
 	}
 	public void Leaderboard(){
 		if (PlayerPrefs.GetInt ("Sound", 1) == 1) {
 			Soundobj.Play();
 		}
-
+		Social.ShowLeaderboardUI ();
 	}
 
 	public void Sound(){
