@@ -176,8 +176,10 @@ namespace UnityEngine {
 			keyDown = key;
 			Time.deltaTime = dt * Time.timeScale;
 			time += Time.deltaTime;
-			foreach (MonoBehaviour m in Running ()) {
-				StartOnce (m);
+			foreach (MonoBehaviour m in Scripts ()) {
+				if (Live (m)) {
+					StartOnce (m);
+				}
 			}
 			foreach (var due in invokes.FindAll (i => i.time <= time)) {
 				invokes.Remove (due);
@@ -185,8 +187,8 @@ namespace UnityEngine {
 					Call (due.target, due.method);
 				}
 			}
-			foreach (MonoBehaviour m in Running ()) {
-				if (m.enabled && m.gameObject.activeInHierarchy && !m.gameObject.destroyed) {
+			foreach (MonoBehaviour m in Scripts ()) {
+				if (Live (m)) {
 					StartOnce (m);
 					Call (m, "Update");
 				}
@@ -200,18 +202,23 @@ namespace UnityEngine {
 			keyDown = null;
 		}
 
-		static List<MonoBehaviour> Running () {
-			List<MonoBehaviour> running = new List<MonoBehaviour> ();
+		static List<MonoBehaviour> Scripts () {
+			List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
 			foreach (GameObject o in objects) {
-				if (o.activeInHierarchy) {
-					foreach (Component c in o.components) {
-						if (c is MonoBehaviour m && m.enabled) {
-							running.Add (m);
-						}
+				foreach (Component c in o.components) {
+					if (c is MonoBehaviour m) {
+						scripts.Add (m);
 					}
 				}
 			}
-			return running;
+			return scripts;
+		}
+
+		/// <summary>
+		/// Asked again for each script, since an earlier one may have hidden or destroyed it.
+		/// </summary>
+		static bool Live (MonoBehaviour m) {
+			return m.enabled && m.gameObject.activeInHierarchy && !m.gameObject.destroyed;
 		}
 
 		static void StartOnce (MonoBehaviour m) {
