@@ -221,7 +221,6 @@ public class GameController : MonoBehaviour {
 		Panels [6].SetActive (false);
 		// Score grows with the level; for example, Levelno 3 gives (3+1)*250 = 1000.
 		int score = (Levelno + 1)*250;
-		 int totalscore = score + PlayerPrefs.GetInt ("Score", 0);	
 		PlayerPrefs.SetInt ("Score",PlayerPrefs.GetInt("Score")+ score);
 
 		Scoretext.text = "" + score;

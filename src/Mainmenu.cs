@@ -34,7 +34,6 @@ public class Mainmenu : MonoBehaviour {
 		// Use this for initialization
 		void Start () {
 		   Time.timeScale=1;
-		  int val=0;
 		 ScoreText.text = ""+PlayerPrefs.GetInt ("Score", 0);
 		// Vehicleindex is still 0 here, so this keeps vehicle 0 unlocked; the saved choice is read
 		// further down.
