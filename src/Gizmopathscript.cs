@@ -6,20 +6,20 @@ This script draws lines between checkpoints.
 */
 public class Gizmopathscript : MonoBehaviour {
 
-	Transform theArray;
+	Transform pathRoot;
 	public Color raycolor=Color.blue;
 	public List<Transform> path_objs = new List<Transform>();
 
 	void OnDrawGizmos(){
 		Gizmos.color =raycolor;
 		//get all the checkpoints from the child gameobject
-		theArray = GetComponentInChildren<Transform>();
+		pathRoot = GetComponentInChildren<Transform>();
 
 		//clear the old checkpoints
 		path_objs.Clear();
 		// Iterating a Transform visits only its direct children; the check against this.transform
 		// skips the root itself.
-		foreach(Transform path_obj in theArray){
+		foreach(Transform path_obj in pathRoot){
 			if(path_obj!=this.transform){
 				path_objs.Add(path_obj);
 			}
